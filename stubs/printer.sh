@@ -16,8 +16,8 @@ for i in $(seq 30); do [ -e /tmp/.X11-unix/X99 ] && break; sleep 1; done
 if ! grep -q '^FileDevice Yes' /etc/cups/cups-files.conf; then
     echo 'FileDevice Yes' >> /etc/cups/cups-files.conf
     pkill -x cupsd || true
-    sleep 1
+    while pgrep -x cupsd >/dev/null; do sleep 1; done
 fi
 pgrep -x cupsd >/dev/null || cupsd
-for i in $(seq 30); do lpstat -r >/dev/null 2>&1 && break; sleep 1; done
+for i in $(seq 30); do [ "$(lpstat -r 2>/dev/null)" = "scheduler is running" ] && break; sleep 1; done
 lpstat -p RACUN >/dev/null 2>&1 || lpadmin -p RACUN -E -v file:///tmp/RACUN.ps -m drv:///sample.drv/generic.ppd
