@@ -11,7 +11,7 @@ if [ -n "$missing" ]; then
     apt-get update -q
     DEBIAN_FRONTEND=noninteractive apt-get install -y -q --no-install-recommends $missing
 fi
-[ -e /tmp/.X11-unix/X99 ] || { Xvfb :99 -screen 0 1024x768x24 >/dev/null 2>&1 & }
+pgrep -f '^Xvfb :99' >/dev/null || { rm -f /tmp/.X11-unix/X99; Xvfb :99 -screen 0 1024x768x24 >/dev/null 2>&1 & }
 for i in $(seq 30); do [ -e /tmp/.X11-unix/X99 ] && break; sleep 1; done
 if ! grep -q '^FileDevice Yes' /etc/cups/cups-files.conf; then
     echo 'FileDevice Yes' >> /etc/cups/cups-files.conf
