@@ -194,9 +194,7 @@ namespace Tprngqr
 
         private void cmb_printers_MouseUp(object sender, MouseEventArgs e)
         {
-            // SelectedText is the highlighted part of the edit text, not the selected item, so
-            // this may set an empty name.
-            tb_naziv.Text = cmb_printers.SelectedText;
+            tb_naziv.Text = cmb_printers.Text;
             cmb_printers.Hide();
         }
 
