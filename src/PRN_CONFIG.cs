@@ -159,8 +159,8 @@ namespace Tprngqr
             SetDfltParams();
 
             // Prints the settings as they appear on screen, without saving them.
-            if (!PrintServices.PrintTest(new PrinterModel(cb_printer.SelectedIndex, tb_naziv.Text.ToString(), cb_driver.SelectedItem.ToString(),
-                cb_code.SelectedItem.ToString(), tb_printer_port.Text.ToString(), cb_upper.Checked, cb_raw.Checked, (int)num_left.Value,
+            if (!PrintServices.PrintTest(new PrinterModel(cb_printer.SelectedIndex, tb_naziv.Text, cb_driver.SelectedItem.ToString(),
+                cb_code.SelectedItem.ToString(), tb_printer_port.Text, cb_upper.Checked, cb_raw.Checked, (int)num_left.Value,
                 (int)num_cut.Value, (int)num_wait.Value, (int)num_skip.Value, (int)numCopy1.Value, (int)numCopy2.Value, 
                 chkDisableCut1.Checked,chkDisableCut2.Checked, false)))
 
@@ -204,7 +204,7 @@ namespace Tprngqr
             {
                 EnumeratedPrintQueueTypes.Local,
                 EnumeratedPrintQueueTypes.Connections
-            }).ToList().Cast<PrintQueue>().Select(printer => printer.Name).ToList();
+            }).Select(printer => printer.Name).ToList();
 
         /// <summary>
         /// Inicijalizacija printera UNUTAR forme
@@ -250,11 +250,11 @@ namespace Tprngqr
 
                 tb_printer_port.Text = pr.szPort;
 
-                num_left.Value = (decimal)pr.iLeftMargin;
-                num_cut.Value = (decimal)pr.iSjekac;
-                num_skip.Value = (decimal)pr.iSkip;
-                numCopy1.Value = (decimal)pr.iCopy1;
-                numCopy2.Value = (decimal)pr.iCopy2;
+                num_left.Value = pr.iLeftMargin;
+                num_cut.Value = pr.iSjekac;
+                num_skip.Value = pr.iSkip;
+                numCopy1.Value = pr.iCopy1;
+                numCopy2.Value = pr.iCopy2;
                 cb_raw.Checked = pr.bRaw;
                 chkDisableCut1.Checked = pr.bDisableCut1;
                 chkDisableCut2.Checked = pr.bDisableCut2;
