@@ -580,7 +580,7 @@ namespace Tprngqr
         private System.Windows.Forms.Button btnPrintTo;
         /// <summary>
         /// cmb_printers stays hidden until "Printer name" is clicked, and hides again once it loses
-        /// focus or the mouse is released over it.
+        /// focus.
         /// </summary>
         private System.Windows.Forms.ComboBox cmb_printers;
         private System.Windows.Forms.Label lblPreview;

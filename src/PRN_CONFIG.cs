@@ -220,6 +220,8 @@ namespace Tprngqr
             int index;
             // A negative index means nothing is selected yet. Slot 0 is the receipt printer and is
             // selected by default.
+            // Setting SelectedIndex on cb_printer raises cb_printer_SelectedIndexChanged, which
+            // calls this method again, this time with a valid index.
             if (cb_printer.SelectedIndex < 0) { cb_printer.SelectedIndex = 0; index = 0; } else { index = cb_printer.SelectedIndex; }
 
             pr = prpar.Printers[index];
@@ -231,9 +233,6 @@ namespace Tprngqr
                 {
                     if (aDriver[i] == pr.szDriver)
                     {
-                        // Setting SelectedIndex on cb_printer raises
-                        // cb_printer_SelectedIndexChanged, which calls this method again, this
-                        // time with a valid index.
                         cb_driver.SelectedIndex = i;
                         break;
                     }
